@@ -130,6 +130,9 @@ public class AdManager : MonoBehaviour {
 		
 		if (!AdsDisabled)
 		{
+			// The two interstitials this class shows by itself, counted for the startup wait.
+			Chartboost.cacheInterstitial(CBLocation.Startup);
+			Chartboost.cacheInterstitial(CBLocation.Default);
 		}
 	}
 	
@@ -169,8 +172,8 @@ public class AdManager : MonoBehaviour {
 	private bool adNetworksReady()
 	{
 		Debug.Log("AdManager - cachedStartUpInterstitialCount=" + AdManager.cachedStartUpInterstitialCount);
-		// Ready means exactly two interstitial caches; a third cache makes this false for good.
-		return AdManager.cachedStartUpInterstitialCount == 2;
+		// Ready once two interstitial caches have been counted; a later cache keeps it ready.
+		return AdManager.cachedStartUpInterstitialCount >= 2;
 	}
 		
 	private void OnApplicationPause(bool paused)

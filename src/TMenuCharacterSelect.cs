@@ -189,7 +189,7 @@ public class TMenuCharacterSelect : MonoBehaviour {
 	/// already selected character does nothing, so its sound is not replayed.
 	/// </summary>
 	protected void genericHandler (ECharacter charType, bool skipShop) {
-		if (skipShop) return;
+		if (!skipShop)
 			
 		switch (charType) {
 			case ECharacter.CHARACTER_DINO:
