@@ -96,7 +96,7 @@ namespace UnityEngine {
 		/// Calls the method of that name without parameters, whatever its access, as the engine
 		/// calls Awake, Start, Update and messages; false when the target has none.
 		/// </summary>
-		public static bool call (Component target, string method) {
+		internal static bool call (Component target, string method) {
 			MethodInfo info = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
 			if (info == null) return false;
 			invoke(info, target, null);

@@ -195,7 +195,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get { return _gameObject; } internal set { _gameObject = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
-		public AudioSource audio { get { return gameObject.audio; } }
 
 		public override string name {
 			get { return gameObject.name; }
