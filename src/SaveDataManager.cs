@@ -38,7 +38,7 @@ public class SaveDataManager : MonoBehaviour {
 	/// <summary>
 	/// Reads the save and applies its sound and quality to the engine.
 	/// </summary>
-	public void loadData () {
+	protected void loadData () {
 		dna = PlayerPrefs.GetInt("dna", 0);
 		soundEnabled = PlayerPrefs.GetInt("soundEnabled", 1) == 1;
 		quality = PlayerPrefs.GetInt("quality", QualitySettings.GetQualityLevel());

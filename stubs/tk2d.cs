@@ -18,7 +18,9 @@ public class tk2dSprite : MonoBehaviour {
 	public Vector3 size;
 
 	public Bounds GetBounds () {
-		return new Bounds(new Vector3(), size);
+		Bounds bounds = new Bounds();
+		bounds.size = size;
+		return bounds;
 	}
 }
 
