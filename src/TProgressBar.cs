@@ -73,8 +73,8 @@ public class TProgressBar : MonoBehaviour
         // Skips identical updates so a repeated call does not stop and restart a running tween.
         if(this.currentValue != currentValue || this.maxValue != maxValue)
         {
-            // Stops any earlier MoveTo on this object so two tweens never fight over the icon.
-            iTween.Stop(gameObject);
+            // Stops any earlier MoveTo on the icon so two tweens never fight over its position.
+            iTween.Stop(headIconSprite.gameObject);
             
             float barTotalWidth = progressBar.GetBounds().size.x * progressBar.transform.localScale.x;
             

@@ -47,7 +47,10 @@ public class TSurvivalMode : MonoBehaviour {
             case EManagerGameState.WAITING_MANAGERS:
                 if(managersInitialized()) {
                     for(int i=0; i < sections.Length; i++) {
-                        sections[i].startGame();
+                        // The readiness check skips null and inactive sections; start only initialized ones.
+                        if(sections[i] != null && sections[i].initialized) {
+                            sections[i].startGame();
+                        }
                     }
                     // Moves to DO_NOTHING so startGame runs only once per init.
                     state = EManagerGameState.DO_NOTHING;
