@@ -47,7 +47,8 @@ public class TSurvivalMode : MonoBehaviour {
             case EManagerGameState.WAITING_MANAGERS:
                 if(managersInitialized()) {
                     for(int i=0; i < sections.Length; i++) {
-                        // The readiness check skips null and inactive sections; start only initialized ones.
+                        // The readiness check skips null and inactive sections, so only the
+                        // initialized ones are started.
                         if(sections[i] != null && sections[i].initialized) {
                             sections[i].startGame();
                         }
