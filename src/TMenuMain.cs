@@ -104,7 +104,7 @@ public class TMenuMain : MonoBehaviour {
 	/// </summary>
 	public void setText (string text) {
 		if (info == null) {
-			info = GameObject.Find ("InfoOption").GetComponent<tk2dTextMesh>() as tk2dTextMesh;
+			info = GameObject.Find ("InfoOption").GetComponent<tk2dTextMesh>();
 			info.renderer.enabled = true;
 		}
 		info.text = text;
