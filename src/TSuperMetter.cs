@@ -41,10 +41,10 @@ public class TSuperMetter : MonoBehaviour {
 		}
 		
 		// Vertical scale is the filled fraction, e.g. 3 of 4 gives 0.75; maxValue must be nonzero.
-		scaleT.y			= currentValue *1f /maxValue;
+		scaleT.y			= currentValue / maxValue;
 		sprite.transform.localScale = scaleT;
 		
-		setAlpha((currentValue / maxValue));
+		setAlpha(currentValue / maxValue);
 	}
 	
 	protected void setAlpha(float alpha) {
